@@ -311,7 +311,8 @@ namespace MKVFileConverter
                     Convert.ToInt16(arr[0]),
                     Convert.ToInt16(arr[1]),
                     Convert.ToInt16(arr[2]),
-                    Convert.ToInt16(arr[3]));
+                    // ffmpeg gives hundredths of a second; TimeSpan takes milliseconds.
+                    Convert.ToInt16(arr[3]) * 10);
                 return ts.TotalSeconds;
             }
             return -1;
