@@ -63,7 +63,10 @@ namespace MKVFileConverter.Tests
         const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
         readonly Videos videos;
         readonly ConvertForm form = new ConvertForm();
-        Timer answerTimer;
+        readonly Timer answerTimer = new Timer();
+        Queue<object> answers = new Queue<object>();
+        List<string> said;
+        Form answered;
 
         public ConvertFormTests(Videos videos)
         {
@@ -71,14 +74,14 @@ namespace MKVFileConverter.Tests
             form.Show();
             Set("ffmpeg_path", Videos.Ffmpeg);
             Set("ffprobe_path", Videos.Ffprobe);
+            answerTimer.Interval = 50;
+            answerTimer.Tick += delegate { AnswerOpenBox(); };
+            answerTimer.Start();
         }
 
         public void Dispose()
         {
-            if (answerTimer != null)
-            {
-                answerTimer.Dispose();
-            }
+            answerTimer.Dispose();
             form.Dispose();
         }
 
@@ -107,36 +110,36 @@ namespace MKVFileConverter.Tests
         /// DialogResult, a file dialog by typing the next string as its file name. Returns what
         /// each box said: a message box's text, a file dialog's title.
         /// </summary>
-        List<string> Answer(params object[] answers)
+        List<string> Answer(params object[] replies)
         {
-            List<string> said = new List<string>();
-            Queue<object> queue = new Queue<object>(answers);
-            Form answered = null;
-            answerTimer = new Timer();
-            answerTimer.Interval = 50;
-            answerTimer.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != form && f.Visible);
-                if (box == null || box == answered || queue.Count == 0)
-                {
-                    return;
-                }
-                answered = box;
-                object answer = queue.Dequeue();
-                if (answer is string)
-                {
-                    said.Add(box.Text);
-                    box.ActiveControl.Text = (string)answer;
-                    ((Button)box.AcceptButton).PerformClick();
-                }
-                else
-                {
-                    said.Add((string)box.GetType().GetField("msgbox_text", Private).GetValue(box));
-                    box.DialogResult = (DialogResult)answer;
-                }
-            };
-            answerTimer.Start();
+            answers = new Queue<object>(replies);
+            said = new List<string>();
             return said;
+        }
+
+        /// <summary>
+        /// Runs on answerTimer's ticks: hands the box that is open, if not answered yet, the next answer.
+        /// </summary>
+        void AnswerOpenBox()
+        {
+            Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != form && f.Visible);
+            if (box == null || box == answered || answers.Count == 0)
+            {
+                return;
+            }
+            answered = box;
+            object answer = answers.Dequeue();
+            if (answer is string)
+            {
+                said.Add(box.Text);
+                box.ActiveControl.Text = (string)answer;
+                ((Button)box.AcceptButton).PerformClick();
+            }
+            else
+            {
+                said.Add((string)box.GetType().GetField("msgbox_text", Private).GetValue(box));
+                box.DialogResult = (DialogResult)answer;
+            }
         }
 
         void Click(string button)
