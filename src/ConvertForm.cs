@@ -73,10 +73,10 @@ namespace MKVFileConverter
 			InitializeComponent();
 			string appPath = Path.GetDirectoryName(Application.ExecutablePath);//exe文件路径
 			// When the executable sits in a drive root, GetDirectoryName already ends with a
-			// backslash, e.g. "C:\" gives "C:\\ffmpeg.exe". The Replace folds that back to one
-			// backslash.
-			ffmpeg_path = (appPath + "\\ffmpeg.exe").Replace("\\\\", "\\");
-            ffprobe_path = (appPath + "\\ffprobe.exe").Replace("\\\\", "\\");
+			// backslash, e.g. "C:\". TrimEnd drops it, so the path keeps one backslash while a
+			// network path such as "\\server\share" keeps its leading two.
+			ffmpeg_path = appPath.TrimEnd('\\') + "\\ffmpeg.exe";
+            ffprobe_path = appPath.TrimEnd('\\') + "\\ffprobe.exe";
             // Every preset combo starts with a selection, so convertButton_Click always finds an
             // index in range.
             mp4ComboBox.SelectedIndex = 0;
@@ -283,6 +283,11 @@ namespace MKVFileConverter
                             Application.DoEvents();
                         }
                     }
+                }
+                // ffmpeg can write part of the output and then fail, e.g. on a damaged source.
+                if (proc.ExitCode != 0)
+                {
+                    return false;
                 }
             }
             catch (System.Exception except)

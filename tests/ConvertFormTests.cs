@@ -31,6 +31,10 @@ namespace MKVFileConverter.Tests
             Make("in.mp4", 1, "160x120", "libx264 -c:a aac");
             // Quick to make, and it takes ffmpeg a few seconds to convert to MP4.
             Make("long.mkv", 40, "640x480", "mpeg4 -c:a libvorbis");
+            // Its last three of four seconds are damaged: ffmpeg converts the first and then
+            // exits with an error.
+            Run(Ffmpeg, "-v error -f lavfi -i testsrc=duration=4:size=160x120:rate=25 -c:v mjpeg -bsf:v noise=amount=trunc(n/25) \"" +
+                Path.Combine(Folder, "damaged.mkv") + "\"");
         }
 
         void Make(string name, int seconds, string size, string codecs)
@@ -218,6 +222,22 @@ namespace MKVFileConverter.Tests
             Assert.Equal(formatName, Videos.Run(Videos.Ffprobe, "-v error -show_entries format=format_name -of default=nw=1:nk=1 \"" + output + "\""));
             Assert.True(Unlocked());
             File.Delete(output);
+        }
+
+        [Fact]
+        public void ConvertReportsAFailureAndRemovesTheOutputWhenFfmpegFailsPartway()
+        {
+            string output = InFolder("damaged.mp4");
+            Get<ComboBox>("mp4ComboBox").SelectedIndex = 1;
+            Get<TextBox>("sourceTextBox").Text = InFolder("damaged.mkv");
+            Get<TextBox>("outputTextBox").Text = output;
+            List<string> said = Answer(DialogResult.OK);
+
+            Click("convertButton");
+
+            Assert.Equal(new[] { "Failed to convert file \"damaged.mkv\"." }, said);
+            Assert.False(File.Exists(output));
+            Assert.True(Unlocked());
         }
 
         [Fact]
