@@ -145,8 +145,7 @@ namespace MKVFileConverter
             video_duration = 0;
             video_bit_rate = 0;
 
-            ProcessStartInfo procInfo = null;
-            procInfo = new ProcessStartInfo(
+            ProcessStartInfo procInfo = new ProcessStartInfo(
                 ffprobe_path,
                 "-v quiet -print_format default -show_format " +
                 "\"" + fileName + "\"");
@@ -212,8 +211,7 @@ namespace MKVFileConverter
         {
             progressBar.Value = progressBar.Minimum;
 
-            ProcessStartInfo procInfo = null;
-            procInfo = new ProcessStartInfo(ffmpeg_path, arguments);
+            ProcessStartInfo procInfo = new ProcessStartInfo(ffmpeg_path, arguments);
             procInfo.UseShellExecute = false;
             procInfo.CreateNoWindow = true;
             procInfo.RedirectStandardOutput = false;
